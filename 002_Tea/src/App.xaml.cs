@@ -9,7 +9,6 @@ using System.Windows.Resources;
 namespace Tea
 {
     using System.IO.IsolatedStorage;
-    using Tea.Models;
     using Tea.Services;
     using Tea.ViewModels;
 

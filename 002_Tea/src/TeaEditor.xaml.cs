@@ -6,7 +6,6 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 using Microsoft.Phone.Controls;
 using Tea.ViewModels;
-using Tea.Models;
 using Microsoft.Phone.Shell;
 
 namespace Tea

@@ -112,9 +112,9 @@ namespace Tea.ViewModels{
             this.TeaId = id;
             m_tea = App.DataService.GetTeaDetails(id);
             this.TeaName = m_tea.Name;
-            // The tea type is stored as a key and shown through the localized resource "TeaTypes_"
-            // plus that key; an unknown key gives a null display string.
-            this.TeaType = Tea.Localization.Tea.ResourceManager.GetString("TeaTypes_" + m_tea.Type);
+            // The tea type is stored as a key and shown through the localized resource "TeaType_"
+            // plus that key, the same name that the editor uses.
+            this.TeaType = Tea.Localization.Tea.ResourceManager.GetString("TeaType_" + m_tea.Type);
             this.BrandName = m_tea.BrandName;
             this.BrewingDuration = TimeSpan.FromSeconds(m_tea.BrewingSeconds);
             this.DateAdded = m_tea.DateAdded;
