@@ -267,8 +267,13 @@ namespace CountDownTimer
         /// </summary>
         public void StopTimer()
         {
-            // Callers must not stop a countdown that was never started: m_timer is null until
-            // StartTimer runs, and again after a stop, so this line throws in both cases.
+            // A countdown that isn't running (never started, paused or finished) is left as it is,
+            // so a finished one starts afresh next time rather than resuming from zero.
+            if (!m_isTimerRunning)
+            {
+                return;
+            }
+
             m_timer.Dispose();
             m_timer = null;
             m_isTimerRunning = false;

@@ -97,8 +97,8 @@ namespace CountDownTimer
 
         /// <summary>
         /// Binding or setting this flag is the declarative way to start and pause; it calls
-        /// StartTimer and StopTimer, so a false value on a control that was never started reaches
-        /// StopTimer with no timer.
+        /// StartTimer and StopTimer, and a false value on a countdown that isn't running does
+        /// nothing.
         /// </summary>
         public static readonly DependencyProperty IsCountDownActiveProperty =
             DependencyProperty.Register("IsCountDownActive",

@@ -111,6 +111,7 @@ namespace Tea
                     CountDownTimer.IsCountDownActive = true;
                     SetAppButtons(true, false, false);
                     m_originalDuration = App.ViewModel.DefaultBrewingDuration;
+                    m_isInitialized = true;
                     return;
                 } else
                 {

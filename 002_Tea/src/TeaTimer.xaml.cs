@@ -47,13 +47,14 @@ namespace Tea
 
         private void OnTimer(object state)
         {
-            // Runs on the pool thread; the posted lambda reads duration later, when the next tick
-            // may already have changed it.
+            // Runs on the pool thread; the posted lambda gets this tick's value as its state, so a
+            // later tick cannot change what it shows.
             duration = duration.Subtract(new TimeSpan(0, 0, 1));
 
             m_synchronization.Post(r =>
                 {
-                    string newMinute = duration.Minutes.ToString();
+                    TimeSpan remaining = (TimeSpan)r;
+                    string newMinute = remaining.Minutes.ToString();
                     // Minutes roll only when their digit changes; seconds roll on every tick.
                     if (newMinute != MinutesSecondaryText.Text)
                     {
@@ -66,16 +67,16 @@ namespace Tea
                     }
 
                     SecondsPrimaryText.Text = SecondsSecondaryText.Text;
-                    SecondsSecondaryText.Text = duration.Seconds.ToString();
+                    SecondsSecondaryText.Text = remaining.Seconds.ToString();
                     SecondsPrimarySB.Begin();
                     SecondsSecondarySB.Begin();
 
-                    // Stops at zero; ticks already queued still run and take duration below zero.
-                    if (duration.TotalSeconds == 0)
+                    // Stops at zero, or below should a queued tick get there first.
+                    if (remaining.TotalSeconds <= 0)
                     {
                         m_timer.Dispose();
                     }
-                }, null);
+                }, duration);
         }
 
         private void PhoneApplicationPage_Loaded(object sender, RoutedEventArgs e)

@@ -63,8 +63,8 @@ namespace Tea
 
         private void DeleteTeaButton_Click(object sender, EventArgs e)
         {
-            // Only an explicit Cancel aborts; any other result goes on to delete.
-            if (System.Windows.MessageBox.Show("Really Delete?", "Delete Tea", MessageBoxButton.OKCancel) == MessageBoxResult.Cancel)
+            // Only OK is consent; Cancel, or a box closed without a choice, keeps the tea.
+            if (System.Windows.MessageBox.Show("Really Delete?", "Delete Tea", MessageBoxButton.OKCancel) != MessageBoxResult.OK)
                 return;
             // The image file is removed first, while the tea's ID is still known, so no orphaned
             // "teaImage_<id>.jpg" stays in isolated storage.
@@ -198,9 +198,9 @@ namespace Tea
                 }
                 else
                 {
-                    // With no favourite set, the page goes back without returning, so m_teaID
-                    // stays -1 and the check below also calls GoBack.
+                    // With no favourite set there is nothing to show.
                     this.NavigationService.GoBack();
+                    return;
                 }
 
             }
@@ -214,6 +214,7 @@ namespace Tea
                 else
                 {
                     this.NavigationService.GoBack();
+                    return;
                 }
             }
             else

@@ -60,9 +60,9 @@ namespace Tea.Services
                 tea1.DateAdded = DateTime.UtcNow;
                 tea1.Rating = 5;
                 tea1.TeaAmount = 5;
-                tea1.TeaUnitType = Tea.DataClasses.TeaUnitTypes.teaspoons.ToString();
+                tea1.TeaUnitType = Tea.Infrastructure.TeaUnit.teaspoons.ToString();
                 tea1.Temperature = 100;
-                tea1.TemperatureUnitType = Tea.DataClasses.TemperatureUnitTypes.Celsius.ToString();
+                tea1.TemperatureUnitType = Tea.Infrastructure.TemperatureUnit.Celsius.ToString();
                 tea1.Type = TeaTypes.Black.ToString();
                 tea1.UseCoolingTimer = false;
                 tea1.WaterAmount = 1;
@@ -80,9 +80,9 @@ namespace Tea.Services
                 tea2.DateAdded = DateTime.UtcNow;
                 tea2.Rating = 4;
                 tea2.TeaAmount = 11;
-                tea2.TeaUnitType = TeaUnitTypes.grams.ToString();
+                tea2.TeaUnitType = Tea.Infrastructure.TeaUnit.grams.ToString();
                 tea2.Temperature = 90;
-                tea2.TemperatureUnitType = Tea.DataClasses.TemperatureUnitTypes.Celsius.ToString();
+                tea2.TemperatureUnitType = Tea.Infrastructure.TemperatureUnit.Celsius.ToString();
                 tea2.Type = TeaTypes.Green.ToString();
                 tea2.UseCoolingTimer = true;
                 tea2.WaterAmount = 1;
@@ -228,12 +228,12 @@ namespace Tea.Services
         }
 
         /// <summary>
-        /// The value is stored as TotalSeconds text, so 4.5 minutes is stored as 270, and a
-        /// fractional span keeps its decimals in the current culture's format.
+        /// The value is stored as whole seconds, so 4.5 minutes is stored as 270 and any fraction
+        /// of a second is cut off, as MainViewModel reads it back with int.Parse.
         /// </summary>
         internal void UpdateDefaultDuration(TimeSpan timeSpan)
         {
-            string duration = timeSpan.TotalSeconds.ToString();
+            string duration = ((int)timeSpan.TotalSeconds).ToString();
             using (TeaDataContext dataContext = new TeaDataContext(ConnectionString))
             {
                 var query = from o in dataContext.Options

@@ -12,9 +12,8 @@ namespace Tea.Services
     public class ImageStorageHelper
     {
         /// <summary>
-        /// Always rewrites the placeholder: any existing placeholder.jpg is deleted and re-encoded
-        /// from the packaged resource, so calling this on every start replaces rather than keeps
-        /// it.
+        /// Writes placeholder.jpg, re-encoded from the packaged resource, only when the store does
+        /// not hold it yet; an existing file is kept.
         /// </summary>
         public static void SaveDefaultImagePlaceHolderIfNotExists()
         {
@@ -24,7 +23,7 @@ namespace Tea.Services
             IsolatedStorageFile userStore = IsolatedStorageFile.GetUserStoreForApplication();
 
             if (userStore.FileExists(imageFilename))
-                userStore.DeleteFile(imageFilename);
+                return;
 
             // Only the folder is created here; the placeholder itself is written to the store
             // root, not inside it.

@@ -426,7 +426,9 @@ namespace Tea.ViewModels
         internal void UpdateDefaultDuration(TimeSpan timeSpan)
         {
             this.DefaultBrewingDuration = timeSpan;
-            // Updates both the displayed value and the stored option.
+            m_defaultDurationFromSettings = timeSpan;
+            // Updates the displayed value, the value a finished brew restores, and the stored
+            // option.
             App.DataService.UpdateDefaultDuration(timeSpan);
         }
 
@@ -435,8 +437,7 @@ namespace Tea.ViewModels
 
 
         /// <summary>
-        /// Gold is checked first; only one slot is cleared per call, and the cleared slot is stored
-        /// as -1.
+        /// Clears every slot, gold and silver, that holds the tea; a cleared slot is stored as -1.
         /// </summary>
         internal void RemoveFromGoldOrSilver(int teaID)
         {
@@ -448,7 +449,8 @@ namespace Tea.ViewModels
                 this.IsGoldTeaAvailable = false;
                 App.DataService.UpdateFavouriteTea(-1, true);
             }
-            else if (this.SilverTeaID == teaID)
+
+            if (this.SilverTeaID == teaID)
             {
                 this.SilverTeaID = -1;
                 this.SilverTeaBrewingDuration = TimeSpan.MinValue;

@@ -177,7 +177,7 @@ namespace Tea.ViewModels
         void LoadTemperatureUnits()
         {
             TemperatureUnits = new ObservableCollection<string>();
-            foreach (TemperatureUnitTypes x in GetValues<TemperatureUnitTypes>())
+            foreach (Tea.Infrastructure.TemperatureUnit x in GetValues<Tea.Infrastructure.TemperatureUnit>())
             {
                 TemperatureUnits.Add(Tea.Localization.Tea.ResourceManager.GetString(x.ToString()));
             }
@@ -186,7 +186,7 @@ namespace Tea.ViewModels
         void LoadTeaUnits()
         {
             TeaUnits = new ObservableCollection<string>();
-            foreach (TeaUnitTypes x in GetValues<TeaUnitTypes>())
+            foreach (Tea.Infrastructure.TeaUnit x in GetValues<Tea.Infrastructure.TeaUnit>())
             {
                 TeaUnits.Add(Tea.Localization.Tea.ResourceManager.GetString(x.ToString()));
             }
@@ -724,7 +724,7 @@ namespace Tea.ViewModels
         {
             // With no match the unit falls back to Celsius.
             string temperatureType = string.Empty;
-            foreach (TemperatureUnitTypes ttp in GetValues<TemperatureUnitTypes>())
+            foreach (Tea.Infrastructure.TemperatureUnit ttp in GetValues<Tea.Infrastructure.TemperatureUnit>())
             {
                 if (Tea.Localization.Tea.ResourceManager.GetString(ttp.ToString()) == temperatureUnit)
                 {
@@ -735,7 +735,7 @@ namespace Tea.ViewModels
 
             if (string.IsNullOrEmpty(temperatureType))
             {
-                return TemperatureUnitTypes.Celsius.ToString();
+                return Tea.Infrastructure.TemperatureUnit.Celsius.ToString();
             }
             else
             {
@@ -750,7 +750,7 @@ namespace Tea.ViewModels
         {
             // With no match the unit falls back to teaspoons.
             string teaUnittype = string.Empty;
-            foreach (TeaUnitTypes t in GetValues<TeaUnitTypes>())
+            foreach (Tea.Infrastructure.TeaUnit t in GetValues<Tea.Infrastructure.TeaUnit>())
             {
                 if (Tea.Localization.Tea.ResourceManager.GetString(t.ToString()) == teaUnitType)
                 {
@@ -761,7 +761,7 @@ namespace Tea.ViewModels
 
             if (string.IsNullOrEmpty(teaUnittype))
             {
-                return TeaUnitTypes.teaspoons.ToString();
+                return Tea.Infrastructure.TeaUnit.teaspoons.ToString();
             }
             else
             {

@@ -721,13 +721,9 @@ namespace Tea
                     }
 
                     m_frame.Navigated += this.OnFrameNavigated;
-                    // NavigationStopped is only subscribed when the frame is exactly
-                    // PhoneApplicationFrame, not a derived type, while ClosePickerPage always
-                    // unsubscribes it; removing a handler that was never added has no effect.
-                    if (m_frame.GetType() == typeof(PhoneApplicationFrame))
-                    {
-                        m_frame.NavigationStopped += this.OnFrameNavigationStoppedOrFailed;
-                    }
+                    // Subscribed for any frame, this app's TransitionFrame included, so a stopped
+                    // navigation closes the helper and lets the picker open again.
+                    m_frame.NavigationStopped += this.OnFrameNavigationStoppedOrFailed;
                     m_frame.NavigationFailed += this.OnFrameNavigationStoppedOrFailed;
 
                     m_frame.Navigate(new Uri("/TeaDataPicker.xaml", UriKind.Relative));
