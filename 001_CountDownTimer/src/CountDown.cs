@@ -22,6 +22,7 @@ namespace CountDownTimer
         public CountDown ()
         {
             InitializeComponent();
+            LayoutRoot.DataContext = this;
             // Captured here because the constructor runs on the UI thread; OnTimer posts every
             // display update back through it.
             this.m_synchronization = System.Threading.SynchronizationContext.Current;

@@ -412,9 +412,9 @@ namespace Tea.ViewModels
                            
                 }, remain);
 
-           // The timer stops once a second or less is left; the tick just posted shows the final
-           // value.
-           if (remain.TotalSeconds <= 1)
+           // The timer stops once no time is left; the tick just posted restores the stored
+           // default.
+           if (remain.TotalSeconds <= 0)
            {
                 m_timer.Dispose();
            }
