@@ -196,6 +196,7 @@ namespace Tea
                 TitlePanel.Visibility = Visibility.Visible;
                 ApplicationBar.IsVisible = true;
                 CountDownTimer.TileLenth = 173;
+                CountDownTimer.TimerFontSize = 54;
             }
             else
             {
@@ -329,6 +330,7 @@ namespace Tea
             DurationPicker.DialogTitle = Localization.Tea.TimeSpanPicker_Header;
             DurationPicker.Max = new TimeSpan(0, 59, 59);
             DurationPicker.Value = m_originalDuration;
+            DurationPicker.ValueChanged -= DurationPicker_ValueChanged;
             DurationPicker.ValueChanged += new EventHandler<Coding4Fun.Phone.Controls.Toolkit.ValueChangedEventArgs<TimeSpan>>(DurationPicker_ValueChanged);
             DurationPicker.OpenPicker();
         }

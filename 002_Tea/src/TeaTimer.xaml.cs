@@ -53,6 +53,13 @@ namespace Tea
 
             m_synchronization.Post(r =>
                 {
+                    // A tick queued before a stop, or before the stop at zero, leaves the display
+                    // alone.
+                    if (m_timer == null)
+                    {
+                        return;
+                    }
+
                     TimeSpan remaining = (TimeSpan)r;
                     string newMinute = remaining.Minutes.ToString();
                     // Minutes roll only when their digit changes; seconds roll on every tick.
@@ -71,10 +78,12 @@ namespace Tea
                     SecondsPrimarySB.Begin();
                     SecondsSecondarySB.Begin();
 
-                    // Stops at zero, or below should a queued tick get there first.
+                    // Stops at zero, or below should a queued tick get there first; the cleared
+                    // field lets the next press start a new countdown.
                     if (remaining.TotalSeconds <= 0)
                     {
                         m_timer.Dispose();
+                        m_timer = null;
                     }
                 }, duration);
         }
@@ -102,12 +111,13 @@ namespace Tea
                 m_timer.Dispose();
                 m_timer = null;
 
-                // Unlike StartTeaTimer, these reads have no fallback for an empty picker.
-                MinutesPrimaryText.Text = TimeSpanPicker.Value.Value.Minutes.ToString();
-                MinutesSecondaryText.Text = TimeSpanPicker.Value.Value.Minutes.ToString();
+                // An empty picker falls back to three minutes, as in StartTeaTimer.
+                TimeSpan pickerValue = TimeSpanPicker.Value == null ? new TimeSpan(0, 3, 0) : TimeSpanPicker.Value.Value;
+                MinutesPrimaryText.Text = pickerValue.Minutes.ToString();
+                MinutesSecondaryText.Text = pickerValue.Minutes.ToString();
 
-                SecondsPrimaryText.Text = TimeSpanPicker.Value.Value.Seconds.ToString();
-                SecondsSecondaryText.Text = TimeSpanPicker.Value.Value.Seconds.ToString();
+                SecondsPrimaryText.Text = pickerValue.Seconds.ToString();
+                SecondsSecondaryText.Text = pickerValue.Seconds.ToString();
             }
         }
     }

@@ -147,7 +147,13 @@ namespace Tea
                     {
                         string fileName = "teaImage_" + m_teaID + ".jpg";
                         ImageStorageHelper.SaveToIsolatedStorage((Stream)photo, fileName);    
-                        teaImage.Source = new BitmapImage(new Uri(e.OriginalFileName));
+                        // The saved copy is shown through the view model, as the chooser's own
+                        // file path is not a URI the page can load.
+                        var vm = this.DataContext as TeaDetailsViewModel;
+                        if (vm != null)
+                        {
+                            vm.Image = ImageStorageHelper.ReadImage(fileName);
+                        }
                         foreach (TeaItemViewModel tea in App.ViewModel.TeaCollection)
                         {
                             if (tea.ID == m_teaID)

@@ -332,10 +332,10 @@ namespace Tea.Services
                 dataContext.Teas.InsertOnSubmit(tea);
                 dataContext.SubmitChanges();
 
-                // The new ID is found again by matching DateAdded, so two teas with the same
-                // timestamp could return the wrong ID, and -1 means no match was found.
+                // SubmitChanges has put the generated ID on the inserted tea, so the new row is
+                // found by that ID; -1 means no match was found.
                 var query = from t in dataContext.Teas
-                            where t.DateAdded == tea.DateAdded
+                            where t.ID == tea.ID
                             select t;
 
                 var newTea = query.FirstOrDefault();
