@@ -315,6 +315,13 @@ namespace CountDownTimer
             // context captured in the constructor.
             m_synchronization.Post((r) =>
                                        {
+                                           // A tick queued before a stop or the finish leaves the
+                                           // countdown as it is; m_timer may already be null.
+                                           if (!m_isTimerRunning)
+                                           {
+                                               return;
+                                           }
+
                                            RemainingTime = restTime;
 
                                            // Clamped at zero because the last tick can land after
