@@ -44,9 +44,8 @@ namespace Tea
         private void MainPage_Loaded(object sender, RoutedEventArgs e)
         {
 
-            // The reminder is looked up by this fixed name, so whatever schedules it must register
-            // it under exactly the same string or the countdown never starts.
-            ScheduledAction scheduledAction = Microsoft.Phone.Scheduler.ScheduledActionService.Find("Tea-75d14086-4ddb-440e-984f-12275df9bc2e");
+            // The alarm of a running brew is found by the name that PortraitTimer schedules it under.
+            ScheduledAction scheduledAction = Microsoft.Phone.Scheduler.ScheduledActionService.Find(PortraitTimer.m_uniqueTeaTimerAlarmID);
 
             // Only a reminder still in the future starts the countdown; a past BeginTime would
             // give a negative remaining time.

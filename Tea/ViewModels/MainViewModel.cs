@@ -383,7 +383,7 @@ namespace Tea.ViewModels
             TimeSpan remain = m_runningDuration - current;
             bool timerTerminated = false;
             // Look for an existing notification.
-            var reminder = ScheduledActionService.Find("Tea-75d14086-4ddb-440e-984f-12275df9bc2e");
+            var reminder = ScheduledActionService.Find(PortraitTimer.m_uniqueTeaTimerAlarmID);
             // When the scheduled reminder is gone, the brew is treated as finished or cancelled
             // and the timer stops.
             if (reminder == null)
