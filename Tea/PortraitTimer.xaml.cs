@@ -122,7 +122,7 @@ namespace Tea
             }
 
             // Stays at TimeSpan.MinValue if no tea in the collection has a matching ID.
-            TimeSpan newDuration = new TimeSpan(TimeSpan.MinValue.Ticks);
+            TimeSpan newDuration = TimeSpan.MinValue;
             if (NavigationContext.QueryString["tea"] == "default")
             {
                 newDuration = App.ViewModel.DefaultBrewingDuration;

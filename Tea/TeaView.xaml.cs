@@ -138,7 +138,7 @@ namespace Tea
 
         void selectphoto_Completed(object sender, Microsoft.Phone.Tasks.PhotoResult e)            
         {
-            if (e.TaskResult == TaskResult.OK && e.TaskResult == TaskResult.OK)
+            if (e.TaskResult == TaskResult.OK)
             {
                 
                 // The chosen photo stream is passed as the post state and saved on the captured UI
@@ -200,7 +200,7 @@ namespace Tea
             {
                 if (App.ViewModel.IsGoldTeaAvailable)
                 {
-                    m_teaID = (int)App.ViewModel.GoldTeaID;
+                    m_teaID = App.ViewModel.GoldTeaID;
                 }
                 else
                 {
@@ -215,7 +215,7 @@ namespace Tea
                 if (App.ViewModel.IsSilverTeaAvailable)
                 {
 
-                    m_teaID = (int)App.ViewModel.SilverTeaID;
+                    m_teaID = App.ViewModel.SilverTeaID;
                 }
                 else
                 {
@@ -233,7 +233,7 @@ namespace Tea
                     this.NavigationService.GoBack();
                     return;
                 }
-                m_teaID = (int)id;
+                m_teaID = id;
 
             }
             if (m_teaID == -1)

@@ -36,9 +36,8 @@ namespace Tea.Services
             // open and possibly empty.
             var fileStream = userStore.OpenFile(imageFilename, FileMode.Create, FileAccess.ReadWrite);
 
-            StreamResourceInfo sri = null;
             Uri uri = new Uri(imageResource, UriKind.Relative);
-            sri = Application.GetResourceStream(uri);
+            StreamResourceInfo sri = Application.GetResourceStream(uri);
 
             BitmapImage image = new BitmapImage();
             // None decodes the bitmap at once instead of delaying creation, so the WriteableBitmap

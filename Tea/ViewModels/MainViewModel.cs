@@ -113,8 +113,7 @@ namespace Tea.ViewModels
                         break;
 
                     case OptionKeys.GoldTeaID:
-                        int teaID = int.Parse(option.Value);
-                            AssignAndValidateFavouriteTea(teaID, true);
+                        AssignAndValidateFavouriteTea(int.Parse(option.Value), true);
                         break;
 
                     case OptionKeys.SilverTeaID:

@@ -620,7 +620,7 @@ namespace Tea.ViewModels
                 {
                     BrandName = Brand,
                     BrewingDuration = Duration,
-                    ID = (IsNewTea() ? newId : m_teaId),
+                    ID = newId,
                     TeaName = Name,
                     TeaType = Type
                 });
