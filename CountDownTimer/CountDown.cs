@@ -13,7 +13,7 @@ namespace CountDownTimer
 		System.Threading.Timer m_timer;
 		Boolean m_isTimerRunning;
 		TimeSpan m_runningDuration;
-		DateTime m_startetTime;
+		DateTime m_startedTime;
         bool m_isStopped;
 
         /// <summary>
@@ -185,10 +185,10 @@ namespace CountDownTimer
         public static void OnTileLengthChanged(DependencyObject sender, DependencyPropertyChangedEventArgs args)
         {
             var control = sender as CountDown;
-            control.SetTileLenth((double)args.NewValue);
+            control.SetTileLength((double)args.NewValue);
         }
 
-        private void SetTileLenth(double tileLength)
+        private void SetTileLength(double tileLength)
         {
             // Two square tiles plus the 15-pixel gap column from the XAML. Example: the default
             // length of 143 gives 2 × 143 + 15 = 301, the width set in the XAML.
@@ -256,7 +256,7 @@ namespace CountDownTimer
                 m_runningDuration = this.CountDownDuration;
                 ResetCountDownDuration();          
             }
-            m_startetTime = DateTime.Now;
+            m_startedTime = DateTime.Now;
             m_isTimerRunning = true;
             //update every second
             m_timer = new System.Threading.Timer(OnTimer, null, 0, 1000);
@@ -307,7 +307,7 @@ namespace CountDownTimer
             // Elapsed time comes from the wall clock rather than from counting ticks, so a late or
             // skipped tick does not drift the countdown; changing the device clock while running
             // shifts it.
-            var duration = currentTime - m_startetTime;
+            var duration = currentTime - m_startedTime;
             var restTime = m_runningDuration - duration;
 
             // The timer callback runs on a pool thread; UI elements and dependency properties may

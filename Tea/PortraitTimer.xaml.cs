@@ -248,9 +248,9 @@ namespace Tea
 
             // The animation runs on the page currently hosted by the root frame. This cast
             // requires the root visual to be a ContentControl.
-            PhoneApplicationPage mainPage = (PhoneApplicationPage)((ContentControl)Application.Current.RootVisual).Content;
+            PhoneApplicationPage currentPage = (PhoneApplicationPage)((ContentControl)Application.Current.RootVisual).Content;
 
-            ITransition transition = rt.GetTransition(mainPage);
+            ITransition transition = rt.GetTransition(currentPage);
             transition.Completed += delegate
             {
                 transition.Stop();

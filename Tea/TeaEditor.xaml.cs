@@ -56,24 +56,24 @@ namespace Tea
                 NavigationService.GoBack();
                 return;
             }
-            String test = this.NavigationContext.QueryString["edit"];
+            String editParameter = this.NavigationContext.QueryString["edit"];
             
             // "new" creates an empty tea. Any other value must parse as a tea id, or the page
             // closes.
-            if(String.IsNullOrWhiteSpace(test))
+            if(String.IsNullOrWhiteSpace(editParameter))
             {
                 NavigationService.GoBack();
                 return;
             }
 
-            if(test == "new")
+            if(editParameter == "new")
             {
                 m_viewModel = new TeaEditorViewModel();
             }
             else
             {
                 int tid = -1;
-                bool result = Int32.TryParse(test, out tid);
+                bool result = Int32.TryParse(editParameter, out tid);
                 if (!result)
                 {
                     NavigationService.GoBack();
@@ -89,9 +89,9 @@ namespace Tea
         #region Input
         private void OnTextBoxTextChanged(object sender, TextChangedEventArgs e)
         {
-            TextBox sndr = (sender as TextBox);
+            TextBox textBox = sender as TextBox;
 
-            System.Windows.Data.BindingExpression expression = sndr.GetBindingExpression(TextBox.TextProperty);
+            System.Windows.Data.BindingExpression expression = textBox.GetBindingExpression(TextBox.TextProperty);
             // Pushes each keystroke to the source. App bar buttons take no focus, so the default
             // lost-focus update would leave the last edit out of Save.
             expression.UpdateSource();

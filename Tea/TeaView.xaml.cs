@@ -94,8 +94,8 @@ namespace Tea
         {
             // Image files are named per tea ID, e.g. tea 7 maps to "teaImage_7.jpg"; this must
             // match the name used when saving.
-            string fullFilePath = "teaImage_" + m_teaID + ".jpg";
-            Services.ImageStorageHelper.DeleteImageIfAvailable(fullFilePath);
+            string fileName = "teaImage_" + m_teaID + ".jpg";
+            Services.ImageStorageHelper.DeleteImageIfAvailable(fileName);
             var vm = this.DataContext as TeaDetailsViewModel;
             if (vm != null)
             {

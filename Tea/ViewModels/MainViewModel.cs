@@ -39,7 +39,7 @@ namespace Tea.ViewModels
 
         private TeaItemViewModel m_selectedTea;
 
-        private TimeSpan m_defaultBrewingSeconds;
+        private TimeSpan m_defaultBrewingDuration;
 
         public MainViewModel()
         {
@@ -330,13 +330,13 @@ namespace Tea.ViewModels
         {
             get
             {
-                return m_defaultBrewingSeconds;
+                return m_defaultBrewingDuration;
             }
             set
             {
-                if (m_defaultBrewingSeconds == value)
+                if (m_defaultBrewingDuration == value)
                     return;
-                m_defaultBrewingSeconds = value;
+                m_defaultBrewingDuration = value;
                 this.RaisePropertyChanged("DefaultBrewingDuration");
             }
         }

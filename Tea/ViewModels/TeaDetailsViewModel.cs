@@ -6,7 +6,7 @@ namespace Tea.ViewModels
 {
     public class TeaDetailsViewModel : INotifyPropertyChanged
     {
-        private Boolean m_isInitilaizing;
+        private Boolean m_isInitializing;
         private Tea.DataClasses.Tea m_tea;
         private Int32 m_teaId;
         private String m_teaName;
@@ -29,7 +29,7 @@ namespace Tea.ViewModels
 
             // While this flag is set the Rating setter only stores the value and does not write it
             // back to the database, so loading a tea does not trigger an update.
-            m_isInitilaizing = true;
+            m_isInitializing = true;
 
             this.TeaId = id;
             m_tea = App.DataService.GetTeaDetails(id);
@@ -61,7 +61,7 @@ namespace Tea.ViewModels
             this.WaterAmount = m_tea.WaterAmount;
             this.WaterUnitType = Tea.Localization.Tea.ResourceManager.GetString(m_tea.WaterUnitType);
 
-            m_isInitilaizing = false;
+            m_isInitializing = false;
 
         }
 
@@ -294,7 +294,7 @@ namespace Tea.ViewModels
                 {
                     m_rating = value;
 
-                    if (!m_isInitilaizing)
+                    if (!m_isInitializing)
                     {
 
                         // User changes to the rating are saved at once, with the stored value

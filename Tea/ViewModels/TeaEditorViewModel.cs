@@ -749,23 +749,23 @@ namespace Tea.ViewModels
         private string GetTeaUnitType(string teaUnitType)
         {
             // With no match the unit falls back to teaspoons.
-            string teaUnittype = string.Empty;
+            string unitType = string.Empty;
             foreach (Tea.Infrastructure.TeaUnit t in GetValues<Tea.Infrastructure.TeaUnit>())
             {
                 if (Tea.Localization.Tea.ResourceManager.GetString(t.ToString()) == teaUnitType)
                 {
-                    teaUnittype = t.ToString();
+                    unitType = t.ToString();
                     break;
                 }
             }
 
-            if (string.IsNullOrEmpty(teaUnittype))
+            if (string.IsNullOrEmpty(unitType))
             {
                 return Tea.Infrastructure.TeaUnit.teaspoons.ToString();
             }
             else
             {
-                return teaUnittype;
+                return unitType;
             }
         }
 
